@@ -104,6 +104,16 @@ namespace TrackingPlugin
     public IntPtr szHelpFile;
     public uint dwHelpContext;
   }
+
+  [ComVisible(false)]
+  public struct CAUUID
+  {
+    // Members
+    //------------------------------------------------------------
+
+    public uint cElems;
+    public IntPtr pElems;
+  }
     
   #endregion
   #endregion

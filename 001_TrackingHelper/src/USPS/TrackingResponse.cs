@@ -11,7 +11,7 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml;
 using TrackingHelper.USPS.ResponseComponents;
-using Utilities;
+using TrackingHelper.Utilities;
 
 namespace TrackingHelper.USPS {
 	/// <summary>

@@ -12,7 +12,7 @@ using TrackingHelper.UPS.Tracking.ResponseComponents;
 using System.Xml.Serialization;
 using System.Text;
 using TrackingHelper.UPS.Tracking;
-using Utilities;
+using TrackingHelper.Utilities;
 using System.Web;
 
 namespace TrackingHelper.UPS.Tracking {
