@@ -305,7 +305,7 @@ namespace TrackingHelper.DHL
 					}
 					else 
 					{
-						status += System.Web.HttpUtility.UrlEncode("In Transit - No Other Information Available");
+						status += "In Transit - No Other Information Available";
 					}
 
 					break;
