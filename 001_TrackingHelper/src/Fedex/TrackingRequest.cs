@@ -92,7 +92,7 @@ namespace TrackingHelper.Fedex
                 if (responseString.IndexOf("No information for the following shipments has") != -1 && _req.RequestHeader.CarrierCode.Equals("FDXG"))
                 {
                     _req.RequestHeader.CarrierCode = "FDXE";
-                    return MakeRequest();
+                    return MakeRequest(serverURL);
                 }
 
                 TrackingResponse toReturn = new TrackingResponse();
