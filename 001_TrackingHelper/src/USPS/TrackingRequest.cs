@@ -24,6 +24,11 @@ namespace TrackingHelper.USPS {
 		public const String PRODUCTION_URL = "http://production.shippingapis.com/ShippingAPI.dll?API=TrackV2&XML=";
 
 		private string _trackNum;
+
+		/// <summary>
+		/// xml-serializable constructor
+		/// </summary>
+		public TrackingRequest() {}
         
 		/// <summary>
 		/// Constructs a new TrackingRequest.
