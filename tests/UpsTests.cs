@@ -65,6 +65,19 @@ public class UpsTests
 	}
 
 	[Fact]
+	public void ExceptionCodeWithDeliveredEntryShowsDeliveredButReportsError()
+	{
+		var ups = Reply(Shipment("",
+			string.Format(Stop, "SPRINGFIELD", "IL", "X", "DELIVERED", "2026-12-10T14:30:00"),
+			string.Format(Stop, "CHICAGO", "IL", "I", "ARRIVAL SCAN", "2026-12-09T06:00:00")));
+
+		Assert.StartsWith("Status: DELIVERED\nDelivered On: 12/10/2026 14:30    \nDelivered To: Springfield, IL, US      \n"
+			+ "Sched. Delivery: <undetermined>\n", ups.GetgdTrackingDisplay());
+		Assert.StartsWith("?c=2&s=DELIVERED&l1=SPRINGFIELD", ups.GetURLInfo());
+		Assert.Equal(Status.Error, ups.GetStatus());
+	}
+
+	[Fact]
 	public void ReplyWithoutShipmentGivesGuidanceAndError()
 	{
 		var ups = Reply("");
