@@ -6,6 +6,7 @@
  * rebuilt: account numbers, user names and passwords are not checked.
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -140,7 +141,7 @@ namespace CarrierServer
 			return new XElement("document", new XElement("parse_error", new XElement("error_reason", reason))).ToString();
 		}
 
-		static System.Collections.Generic.IEnumerable<XElement> Shipments(string file, string element)
+		static IEnumerable<XElement> Shipments(string file, string element)
 		{
 			return XDocument.Load(Path.Combine(AppContext.BaseDirectory, file)).Root.Elements(element);
 		}
