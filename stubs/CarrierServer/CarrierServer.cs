@@ -29,7 +29,7 @@ namespace CarrierServer
 		/// <summary>
 		/// Starts listening on the loopback port and answers requests on a background thread.
 		/// </summary>
-		public static HttpListener Start(int port)
+		public static void Start(int port)
 		{
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -42,7 +42,6 @@ namespace CarrierServer
 					Answer(context);
 				}
 			}) { IsBackground = true }.Start();
-			return listener;
 		}
 
 		static void Answer(HttpListenerContext context)
