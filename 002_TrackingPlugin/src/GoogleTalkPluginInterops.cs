@@ -64,7 +64,7 @@ namespace TrackingPlugin
 
     void SetPageSite(IPropertyPageSite site);
 
-    void Activate(IntPtr wndParent, ref Rectangle rect, bool modal);
+    void Activate(IntPtr wndParent, ref RECT rect, bool modal);
 
     void Deactivate();
 
@@ -73,14 +73,14 @@ namespace TrackingPlugin
     void SetObjects(uint count, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex=0, ArraySubType=UnmanagedType.IUnknown)] object[] objs);
     void Show(uint cmdShow);
 
-    void Move(ref Rectangle rect);
+    void Move(ref RECT rect);
   
     [PreserveSig]
     uint IsPageDirty();
 
     void Apply();
 
-    void Help([MarshalAs(UnmanagedType.LPWStr)] ref string helpDir);
+    void Help([MarshalAs(UnmanagedType.LPWStr)] string helpDir);
   
     [PreserveSig]
     uint TranslateAccelerator(ref Message msg);
@@ -103,6 +103,18 @@ namespace TrackingPlugin
     public IntPtr szDocString;
     public IntPtr szHelpFile;
     public uint dwHelpContext;
+  }
+
+  [ComVisible(false)]
+  public struct RECT
+  {
+    // Members
+    //------------------------------------------------------------
+
+    public int left;
+    public int top;
+    public int right;
+    public int bottom;
   }
 
   [ComVisible(false)]
