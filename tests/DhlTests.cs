@@ -35,8 +35,8 @@ public class DhlTests
 			+ "                                  \t                    \tFront door\r\n"
 			+ "Detroit, MI, US          \t12/09/2026 22:40  \tArrived at DHL facility\r\n\n"
 			+ "This information is gathered from http://www.dhl.com for personal use only.", dhl.GetgdTrackingDisplay());
-		Assert.Equal("?c=2&s=SHIPMENT+DELIVERED&l1=ANN+ARBOR%2c+MI%2c+US&d1=12/10/2026 11:05: Shipment+delivered.+Front+door"
-			+ "&l2=DETROIT%2c+MI%2c+US&d2=12/09/2026 22:40: Arrived+at+DHL+facility&ground=1", dhl.GetURLInfo());
+		Assert.Equal("?c=2&s=SHIPMENT+DELIVERED&l1=ANN+ARBOR%2c+MI%2c+US&d1=12%2f10%2f2026+11%3a05%3a+Shipment+delivered.+Front+door"
+			+ "&l2=DETROIT%2c+MI%2c+US&d2=12%2f09%2f2026+22%3a40%3a+Arrived+at+DHL+facility&ground=1", dhl.GetURLInfo());
 		Assert.Equal(Status.Delivered, dhl.GetStatus());
 	}
 

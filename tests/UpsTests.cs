@@ -39,8 +39,8 @@ public class UpsTests
 			+ "Winston-salem, NC, US    \t12/08/2026 05:10    \tDeparture scan from\r\n"
 			+ "                                  \t                    \t\torigin\r\n"
 			+ "                                  \t12/07/2026 09:00    \tBill info received\r\n", report);
-		Assert.Equal("?c=2&s=DELIVERED&l1=SPRINGFIELD%2c+IL%2c+US&d1=12%2f10%2f2026+14%3a30: Delivered"
-			+ "&l2=WINSTON+SALEM%2c+NC%2c+US&d2=12%2f08%2f2026+05%3a10: Departure+scan+from+origin&ground=1", ups.GetURLInfo());
+		Assert.Equal("?c=2&s=DELIVERED&l1=SPRINGFIELD%2c+IL%2c+US&d1=12%2f10%2f2026+14%3a30%3a+Delivered"
+			+ "&l2=WINSTON+SALEM%2c+NC%2c+US&d2=12%2f08%2f2026+05%3a10%3a+Departure+scan+from+origin&ground=1", ups.GetURLInfo());
 		Assert.Equal(Status.Delivered, ups.GetStatus());
 	}
 
@@ -59,7 +59,7 @@ public class UpsTests
 			+ "Current Location: Chicago, IL, US\nSched. Delivery: 12/21/2026\n", report);
 		Assert.Contains("Chicago, IL, US          \t12/18/2026 06:00    \tArrival scan\r\n"
 			+ "                                  \t12/18/2026 09:00    \tDeparture scan\r\n", report);
-		Assert.Equal("?c=1&s=IN TRANSIT - Scheduled delivery for 12/21/2026&l1=CHICAGO%2c+IL%2c+US&d1=12%2f18%2f2026+06%3a00: Arrival+scan",
+		Assert.Equal("?c=1&s=IN+TRANSIT+-+Scheduled+delivery+for+12%2f21%2f2026&l1=CHICAGO%2c+IL%2c+US&d1=12%2f18%2f2026+06%3a00%3a+Arrival+scan",
 			ups.GetURLInfo());
 		Assert.Equal(Status.InTransit, ups.GetStatus());
 	}

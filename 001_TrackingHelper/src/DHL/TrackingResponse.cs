@@ -297,7 +297,7 @@ namespace TrackingHelper.DHL
 
 								tmp.Append(
 									"&l" + count + "=" + System.Web.HttpUtility.UrlEncode(curLoc) + 
-									"&d" + count + "=" + datetime + ": " + System.Web.HttpUtility.UrlEncode(stat.StatusDesc.Value + comment));
+									"&d" + count + "=" + System.Web.HttpUtility.UrlEncode(datetime + ": " + stat.StatusDesc.Value + comment));
 
 								prevLoc = curLoc;
 							}

@@ -385,13 +385,13 @@ namespace TrackingHelper.UPS.Tracking {
 						item.Status.MyStatusType.Description.IndexOf("BILLING INFO") == -1 &&
 						tmp.Length > 0) {
 						// Each kept stop adds a numbered pair: l holds the encoded location, and d
-						// holds the encoded date and the mixed-case description joined by ": ".
+						// holds the date and the mixed-case description joined by ": ", encoded.
 						// Entries with an empty location, or the same location as the last kept
 						// stop, are skipped.
 						ctr = ctr + 1;
 						sbURL.Append("&l" + ctr + "=" + HttpUtility.UrlEncode(tmp) + "&d" +
-							ctr + "=" + HttpUtility.UrlEncode(date) + ": " +
-							HttpUtility.UrlEncode(ToMixedCase(item.Status.MyStatusType.Description)));
+							ctr + "=" + HttpUtility.UrlEncode(date + ": " +
+							ToMixedCase(item.Status.MyStatusType.Description)));
 						tracking = tmp;
 					}
 
@@ -406,10 +406,10 @@ namespace TrackingHelper.UPS.Tracking {
 				return "?c=0";
 			}
 
-			// For example, two kept stops on a ground service give "?c=2&s=IN
-			// TRANSIT&l1=...&d1=...&l2=...&d2=...&ground=1". The ground flag needs more than one
-			// stop.
-			return "?c=" + ctr + "&s=" + status + sbURL.ToString() +
+			// For example, two kept stops on a ground service give
+			// "?c=2&s=IN+TRANSIT&l1=...&d1=...&l2=...&d2=...&ground=1". The ground flag needs more
+			// than one stop.
+			return "?c=" + ctr + "&s=" + HttpUtility.UrlEncode(status) + sbURL.ToString() +
 				(ground && ctr > 1 ? "&ground=1" : "");
 		}
 
