@@ -77,7 +77,7 @@ namespace TrackingHelper.Fedex
 				requestStream.Close();
 
 				String responseString;
-				HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+				using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
 				if ((int)response.StatusCode != 200) {//if we're not successful, throw an exception...
 					throw new FedexException("Unable to make a connection to the internet. Please check your internet connection.", "http://dhl.com");

@@ -72,7 +72,7 @@ namespace TrackingHelper.TNT
                 requestStream.Close();
 
                 String responseString;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
                 if ((int)response.StatusCode != 200)
                 {//if we're not successful, throw an exception...

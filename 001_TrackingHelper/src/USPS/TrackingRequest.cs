@@ -64,7 +64,7 @@ namespace TrackingHelper.USPS {
 				request.Timeout = 5000;
 
 				// Retrieve the response and return it as a TrackingResponse
-				WebResponse webResponse = request.GetResponse();
+				using WebResponse webResponse = request.GetResponse();
 				Stream responseStream = webResponse.GetResponseStream();
 				StreamReader responseReader = new StreamReader(responseStream);
 				string responseString = responseReader.ReadToEnd();
