@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
+using System.Web;
 using TrackingHelper.Utilities;
 using Fedex = TrackingHelper.Fedex;
 using TNT = TrackingHelper.TNT;
@@ -14,11 +18,17 @@ public class CarrierTests
 
 	static string StartStandIn()
 	{
+		string server = FreeLoopbackURL();
+		CarrierServer.CarrierServer.Start(new Uri(server).Port);
+		return server;
+	}
+
+	static string FreeLoopbackURL()
+	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		CarrierServer.CarrierServer.Start(port);
 		return "http://127.0.0.1:" + port + "/";
 	}
 
@@ -77,10 +87,12 @@ public class CarrierTests
 	{
 		var fedex = new Fedex.TrackingRequest("000000000", "0000000", "798112345678").MakeRequest(Server + "fedex");
 
-		Assert.StartsWith("Status: In transit\r\n\r\nShip Date: 12/17/2026\r\nEst. Delivery Date: 12/19/2026\r\n"
+		Assert.StartsWith("Status: On FedEx vehicle for delivery\r\n\r\nShip Date: 12/17/2026\r\nEst. Delivery Date: 12/19/2026\r\n"
 			+ "Service: FedEx Express Priority Overnight\r\n", fedex.GetgdTrackingDisplay());
-		Assert.Equal("?c=2&s=In+transit&l1=MEMPHIS%2c+TN%2c+US&d1=12%2f18%2f2026+02%3a10%3a+In+transit"
-			+ "&l2=NEW+YORK%2c+NY%2c+US&d2=12%2f17%2f2026+16%3a30%3a+Picked+up", fedex.GetURLInfo());
+		Assert.Equal("?c=3&s=On+FedEx+vehicle+for+delivery&l1=NEW+YORK%2c+NY%2c+US&d1=12%2f18%2f2026+08%3a15%3a+On+FedEx+vehicle+for+delivery"
+			+ "&l2=MEMPHIS%2c+TN%2c+US&d2=12%2f18%2f2026+02%3a10%3a+In+transit"
+			+ "&l3=NEW+YORK%2c+NY%2c+US&d3=12%2f17%2f2026+16%3a30%3a+Picked+up", fedex.GetURLInfo());
+		// Out for delivery is not yet delivered.
 		Assert.Equal(Status.InTransit, fedex.GetStatus());
 	}
 
@@ -112,6 +124,41 @@ public class CarrierTests
 			+ "&d2=20261210+07%3a50%3a+OUT+FOR+DELIVERY&l3=Heathrow%2cUnited+Kingdom"
 			+ "&d3=20261208+21%3a15%3a+SHIPPED+FROM+ORIGINATING+DEPOT", tnt.GetURLInfo());
 		Assert.Equal(Status.Delivered, tnt.GetStatus());
+	}
+
+	[Fact]
+	public void TntNotDeliveredEventsWithoutDepotOrFullTimeAreShown()
+	{
+		var tnt = new TNT.TrackingRequest("USER", "PASSWORD", "246813579").MakeRequest(Server + "tnt");
+
+		Assert.Equal("Status: Not delivered - receiver absent\r\nOrigin: MADRID, SPAIN\r\nDestination: Lyon, FRANCE\r\n"
+			+ "________________________________________________________\nLOCATION\t\tDATE/TIME\tACTIVITY\n"
+			+ "Lyon                            \t20261218 0930     \tNot delivered -\r\n"
+			+ "                                  \t                    \treceiver absent\r\n"
+			+ "                                \t20261216          \tIn transit\r\n\n\n"
+			+ "This information is gathered from http://www.tnt.com/ for personal use only.", tnt.GetgdTrackingDisplay());
+		Assert.Equal(Status.InTransit, tnt.GetStatus());
+		Assert.Equal("?c=2&s=Not+delivered+-+receiver+absent&l1=Lyon&d1=20261218+0930%3a+NOT+DELIVERED+-+RECEIVER+ABSENT"
+			+ "&l2=&d2=20261216+%3a+IN+TRANSIT", tnt.GetURLInfo());
+	}
+
+	[Fact]
+	public void TntPasswordReachesTheServerAsTyped()
+	{
+		var listener = new HttpListener();
+		string server = FreeLoopbackURL();
+		listener.Prefixes.Add(server);
+		listener.Start();
+		var received = Task.Run(() => {
+			var context = listener.GetContext();
+			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+			context.Response.Close();
+			return body;
+		});
+
+		Assert.Throws<TNT.TNTException>(() => new TNT.TrackingRequest("USER", "pa+ss&wörd", "123456782").MakeRequest(server));
+		listener.Stop();
+		Assert.Contains("<PASSWORD>pa+ss&amp;wörd</PASSWORD>", HttpUtility.ParseQueryString(received.Result)["xml_in"]);
 	}
 
 	[Fact]

@@ -107,7 +107,7 @@ namespace CarrierServer
 		}
 
 		/// <summary>
-		/// xml_in= and a tracking document give a document with the Consignment whose number is the
+		/// xml_in= and a URL-encoded tracking document give a document with the Consignment whose number is the
 		/// Tdata, a NotFound Consignment for an unknown number, or a parse_error.
 		/// </summary>
 		static string Tnt(string body)
@@ -115,7 +115,7 @@ namespace CarrierServer
 			string number;
 			try
 			{
-				number = (string)Parse(body.Substring(body.IndexOf('=') + 1)).Element("TRACK_DATA").Element("Tdata");
+				number = (string)Parse(WebUtility.UrlDecode(body.Substring(body.IndexOf('=') + 1))).Element("TRACK_DATA").Element("Tdata");
 			}
 			catch (Exception e)
 			{

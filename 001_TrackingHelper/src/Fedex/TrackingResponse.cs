@@ -107,7 +107,7 @@ namespace TrackingHelper.Fedex
                         if (!firstStatus)
                         {
                             status += (scan.StatusExceptionDescription != null && scan.StatusExceptionDescription.Length > 0 ? scan.StatusExceptionDescription : scan.ScanDescription);
-                            pkgStatus = (status.ToLower().IndexOf("deliver") != -1
+                            pkgStatus = (status.ToLower().Equals("status: delivered")
                                 ? Utilities.Status.Delivered
                                 : Utilities.Status.InTransit);
                             firstStatus = true;

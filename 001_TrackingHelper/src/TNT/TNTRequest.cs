@@ -53,12 +53,13 @@ namespace TrackingHelper.TNT
                 outstream = (MemoryStream)writer.BaseStream;
                 String outString = UTF8ByteArrayToString(outstream.ToArray());
 
-                outString = "xml_in=" + outString.Substring(1);
+                outString = outString.Substring(1);
 
                 outString = outString.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>",
                     "<?xml version=\"1.0\" encoding=\"utf-8\"?><!DOCTYPE document SYSTEM 'http://164.39.41.19:81/TrackerDTD1.0/trackerIN.dtd'>");
                 outString = outString.Replace("xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"", "").Replace("xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"",
                     "");
+                outString = "xml_in=" + System.Web.HttpUtility.UrlEncode(outString);
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(serverURL);
                 request.Method = "POST";

@@ -195,13 +195,13 @@ namespace TrackingHelper.TNT
 							documentConsignmentStatusData data = doc.StatusData[j];
 							
 							// Without a summary code, the first event's status becomes the status,
-							// and any status text containing "delivered" marks the slot.
+							// and a status of "delivered" in any case marks the slot.
 							if(!statusSet)
 							{
 								//Set the status to the packages current status
 								status += ToMixedCase(data.Status);
 								statusSet = true;
-								if(status.ToLower().IndexOf("delivered") != -1)
+								if(status.ToLower().Equals("status: delivered"))
 								{
 									delivered[total-1] = true;								
 								}
@@ -224,9 +224,9 @@ namespace TrackingHelper.TNT
 							}
 							
 							
-							// Date plus the first five characters of the time, or five spaces when
-							// the time is empty, then cut or padded to 18 characters.
-							string dateTime = data.LocalEventDate + " " + (data.LocalEventTime.Length > 0 ? data.LocalEventTime.Substring(0,5) : "     ");
+							// Date plus the time cut or padded to five characters (five spaces when
+							// there is no time), then cut or padded to 18 characters.
+							string dateTime = data.LocalEventDate + " " + (data.LocalEventTime + "     ").Substring(0,5);
 							if(dateTime.Length > 18)
 							{
 								dateTime = dateTime.Substring(0, 18);
@@ -308,7 +308,7 @@ namespace TrackingHelper.TNT
 				throw e;
 			} catch(Exception)
 			{
-				// Any other failure, such as a null item or a missing event field, gives Error
+				// Any other failure, such as a null item, gives Error
 				// status and the generic message.
 				pkgStatus = Utilities.Status.Error;
 				return "An error occurred while gathering tracking information from http://www.tnt.com for this tracking number.";
@@ -370,7 +370,7 @@ namespace TrackingHelper.TNT
 							if(data != null)
 							{	
 								/*assign city to depot with a few smarts to standardize*/
-								if(data.Depot.Length > 0){
+								if(data.Depot != null && data.Depot.Length > 0){
 									// Hyphens become spaces and casing is normalized, then a
 									// trailing " hub" is cut off, e.g. "EAST-LONDON HUB" becomes
 									// "East london hub" and then "East london".
