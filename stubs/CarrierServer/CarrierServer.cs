@@ -107,8 +107,8 @@ namespace CarrierServer
 		}
 
 		/// <summary>
-		/// xml_in= and a URL-encoded tracking document give a document with the Consignment whose number is the
-		/// Tdata, a NotFound Consignment for an unknown number, or a parse_error.
+		/// xml_in= and a URL-encoded tracking document give a document with the Consignment whose
+		/// number is the Tdata, a NotFound Consignment for an unknown number, or a parse_error.
 		/// </summary>
 		static string Tnt(string body)
 		{
