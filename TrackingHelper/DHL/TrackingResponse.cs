@@ -287,8 +287,7 @@ namespace TrackingHelper.DHL
 								curLoc = "\t";
 							}
 
-							DateTime dt = stat.Date;
-							string datetime = dt.ToString("d") + " " + stat.Time;
+							string datetime = stat.Date.ToString("d") + " " + stat.Time;
 							string comment = (stat.Comment != null && stat.Comment.Length > 0) ? " " + stat.Comment : "";
 
 							if (!curLoc.Equals(prevLoc)) 

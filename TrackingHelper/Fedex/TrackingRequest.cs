@@ -59,7 +59,6 @@ namespace TrackingHelper.Fedex
 
 				reqSerializer.Serialize(writer, _req);
 
-				outstream = (MemoryStream)writer.BaseStream;
 				String outString = UTF8ByteArrayToString(outstream.ToArray());
 
 				outstream.Close();
@@ -79,7 +78,7 @@ namespace TrackingHelper.Fedex
 				String responseString;
 				using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
-				if ((int)response.StatusCode != 200) {//if we're not successful, throw an exception...
+				if (response.StatusCode != HttpStatusCode.OK) {//if we're not successful, throw an exception...
 					throw new FedexException("Unable to make a connection to the internet. Please check your internet connection.", "http://dhl.com");
 				}
 
@@ -110,8 +109,7 @@ namespace TrackingHelper.Fedex
         private string UTF8ByteArrayToString(byte[] characters)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            return (constructedString);
+            return encoding.GetString(characters);
         }
     }
 }

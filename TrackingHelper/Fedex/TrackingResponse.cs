@@ -36,7 +36,7 @@ namespace TrackingHelper.Fedex
 
 			if (_res.Error != null) {
 				pkgStatus = Utilities.Status.Error;
-				return _res.Error.Message + "\r\n\r\nThis information is gathered from http://www.fedex.com for personal use only.";
+				return _res.Error.Message + "\r\n\r\n" + FEDEX_FOOTER;
 			}
  
 			if (_res.TrackProfile == null) {
@@ -46,7 +46,7 @@ namespace TrackingHelper.Fedex
 
 			if (_res.TrackProfile.SoftError != null) {
 				pkgStatus = Utilities.Status.Error;
-				return "An error occurred while gathering tracking information:\r\n\r\n" + _res.TrackProfile.SoftError.Message + "\r\n\r\nThis information is gathered from http://www.fedex.com for personal use only.";
+				return "An error occurred while gathering tracking information:\r\n\r\n" + _res.TrackProfile.SoftError.Message + "\r\n\r\n" + FEDEX_FOOTER;
 			} 
 
             bool firstStatus = false;

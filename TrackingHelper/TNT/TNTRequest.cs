@@ -50,7 +50,6 @@ namespace TrackingHelper.TNT
 
                 reqSerializer.Serialize(writer, _req);
 
-                outstream = (MemoryStream)writer.BaseStream;
                 String outString = UTF8ByteArrayToString(outstream.ToArray());
 
                 outString = outString.Substring(1);
@@ -75,7 +74,7 @@ namespace TrackingHelper.TNT
                 String responseString;
                 using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
-                if ((int)response.StatusCode != 200)
+                if (response.StatusCode != HttpStatusCode.OK)
                 {//if we're not successful, throw an exception...
                     throw new TNTException("Unable to make a connection to the internet. Please check your internet connection.", "http://tnt.com");
                 }
@@ -110,8 +109,7 @@ namespace TrackingHelper.TNT
         private string UTF8ByteArrayToString(byte[] characters)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            return (constructedString);
+            return encoding.GetString(characters);
         }
     }
 }

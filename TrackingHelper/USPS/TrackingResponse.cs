@@ -137,9 +137,7 @@ namespace TrackingHelper.USPS {
             settings.DtdProcessing = DtdProcessing.Prohibit;
             settings.XmlResolver = null;
 
-            object o = s.Deserialize(XmlReader.Create(reader, settings));
-
-            return (TrackingResponse)o;
+            return (TrackingResponse)s.Deserialize(XmlReader.Create(reader, settings));
         }
 
 		/// <summary>

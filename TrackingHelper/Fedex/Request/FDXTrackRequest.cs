@@ -27,7 +27,7 @@ public class FDXTrackRequest {
 		this.requestHeaderField = new FDXTrackRequestRequestHeader();
 		this.packageIdentifierField = new FDXTrackRequestPackageIdentifier();
 		this.packageIdentifierField.Type = "TRACKING_NUMBER_OR_DOORTAG";
-		this.detailScansField = ((byte)(1));
+		this.detailScansField = 1;
 		this.shipDateRangeBeginField = System.DateTime.UtcNow.AddMonths(-6);
 		this.shipDateRangeEndField = System.DateTime.UtcNow;
 	} 
