@@ -46,7 +46,7 @@ namespace TrackingHelper.DHL
                 switch(_res.Track.Shipment.Result.Code) {
 				case "0":
 					// OK
-					bool isDel = false;
+					bool statusSet = false;
 
 					string status = "Status: ";
 
@@ -108,11 +108,11 @@ namespace TrackingHelper.DHL
 						string prevLoc = "";
 						foreach(ECommerceTrackShipmentStatus stat in _res.Track.Shipment.TrackingHistory) 
 						{
-							if(!isDel) 
+							if(!statusSet) 
 							{
 								status += stat.StatusDesc.Value.ToUpper().TrimEnd('.');
 								pkgStatus = (status.ToLower().IndexOf("delivered") != -1) ? Status.Delivered : Status.InTransit;
-								isDel = true;
+								statusSet = true;
 							}
 
 							string curLoc = "";
@@ -178,25 +178,25 @@ namespace TrackingHelper.DHL
 						pkgStatus = Status.InTransit;
 					}
 
-					StringBuilder tmp = new StringBuilder();
+					StringBuilder report = new StringBuilder();
 
-					tmp.Append(status + "\r\n\r\n");
-					tmp.Append(receiver.Length > 0 ? receiver + "\r\n" : "");
-					tmp.Append(sender.Length > 0 ? sender + "\r\n" : "");
-					tmp.Append(pickup.Length > 0 ? pickup + "\r\n" : "");
-					tmp.Append(serviceType + "\r\n");
-					tmp.Append(service + "\r\n");
-					tmp.Append(specialServices.Length > 0 ? specialServices + "\r\n" : "");
+					report.Append(status + "\r\n\r\n");
+					report.Append(receiver.Length > 0 ? receiver + "\r\n" : "");
+					report.Append(sender.Length > 0 ? sender + "\r\n" : "");
+					report.Append(pickup.Length > 0 ? pickup + "\r\n" : "");
+					report.Append(serviceType + "\r\n");
+					report.Append(service + "\r\n");
+					report.Append(specialServices.Length > 0 ? specialServices + "\r\n" : "");
 
 					if(eventOutput.Length > 0) 
 					{
-						tmp.Append("________________________________________________________\n");
-						tmp.Append("LOCATION\t\tDATE/TIME\tACTIVITY\n");
-						tmp.Append(eventOutput.ToString() + "\n");
-						tmp.Append("This information is gathered from http://www.dhl.com for personal use only.");
+						report.Append("________________________________________________________\n");
+						report.Append("LOCATION\t\tDATE/TIME\tACTIVITY\n");
+						report.Append(eventOutput.ToString() + "\n");
+						report.Append("This information is gathered from http://www.dhl.com for personal use only.");
 					}
 
-					ret = tmp.ToString();
+					ret = report.ToString();
 					break;
 				case "1":
 					// Data not found
@@ -232,7 +232,7 @@ namespace TrackingHelper.DHL
 
 			int count = 0;
 			string status = "";
-			StringBuilder tmp = new StringBuilder();
+			StringBuilder stops = new StringBuilder();
 			bool isGround = false;
 
             try 
@@ -240,7 +240,7 @@ namespace TrackingHelper.DHL
                 switch(_res.Track.Shipment.Result.Code) {
 				case "0":
 					// OK
-					bool isDel = false;
+					bool statusSet = false;
 
 					bool intl = _res.Track.Shipment.international;
 
@@ -254,10 +254,10 @@ namespace TrackingHelper.DHL
 						string prevLoc = "";
 						foreach(ECommerceTrackShipmentStatus stat in _res.Track.Shipment.TrackingHistory) 
 						{
-							if(!isDel) 
+							if(!statusSet) 
 							{
 								status += stat.StatusDesc.Value.ToUpper().TrimEnd('.');
-								isDel = true;
+								statusSet = true;
 							}
 
 							string curLoc = "";
@@ -294,7 +294,7 @@ namespace TrackingHelper.DHL
 							{
 								count++;
 
-								tmp.Append(
+								stops.Append(
 									"&l" + count + "=" + System.Web.HttpUtility.UrlEncode(curLoc) + 
 									"&d" + count + "=" + System.Web.HttpUtility.UrlEncode(datetime + ": " + stat.StatusDesc.Value + comment));
 
@@ -319,7 +319,7 @@ namespace TrackingHelper.DHL
 
 			return "?c=" + count + 
 				"&s=" + System.Web.HttpUtility.UrlEncode(status) +
-				tmp.ToString() +
+				stops.ToString() +
 				(isGround && count > 1 ? "&ground=1" : "");
 		}
 

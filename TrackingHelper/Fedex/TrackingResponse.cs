@@ -320,12 +320,12 @@ namespace TrackingHelper.Fedex
         protected string ToCapitalCase(string input)
         {
             if (input == null) return "";
-            string[] router = input.Split(' ');
-            for (int i = 0; i < router.Length; i++)
+            string[] words = input.Split(' ');
+            for (int i = 0; i < words.Length; i++)
             {
-                if (router[i].Length > 1) router[i] = router[i].Substring(0, 1) + router[i].Substring(1).ToLower();
+                if (words[i].Length > 1) words[i] = words[i].Substring(0, 1) + words[i].Substring(1).ToLower();
             }
-            return string.Join(" ", router);
+            return string.Join(" ", words);
         }
         #endregion
     }

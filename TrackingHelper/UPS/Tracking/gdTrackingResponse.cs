@@ -150,31 +150,31 @@ namespace TrackingHelper.UPS.Tracking {
 					pickup = "";
 				}
 
-				string tracking = "";
-				string tmp = "";
-				// Builds one table row per activity entry into sbBottom. tracking holds the last
+				string lastLocation = "";
+				string location = "";
+				// Builds one table row per activity entry into sbBottom. lastLocation holds the last
 				// location printed, so a repeated stop gets a blank location column.
 				foreach (PackageActivity item in act) {
 
 					// Format the location ID so that it is the right length
-					tmp = ToMixedCase(item.Location.MyAddress.City) + ", " +
+					location = ToMixedCase(item.Location.MyAddress.City) + ", " +
 						item.Location.MyAddress.StateProvinceCode + ", " +
 						item.Location.MyAddress.CountryCode;
 
 					// A location with no city, state or country collapses to ", , " and is blanked
 					// instead.
-					if (tmp.Equals(", , ")) {
-						tmp = "";
+					if (location.Equals(", , ")) {
+						location = "";
 					}
 
 					// The location column is cut or padded to exactly 25 characters. For example,
 					// city MEMPHIS, state TN and country US give "Memphis, TN, US" (15 characters)
 					// followed by 10 spaces.
-					if (tmp.Length > 25) {
-						tmp = tmp.Substring(0, 25);
+					if (location.Length > 25) {
+						location = location.Substring(0, 25);
 					}
-					while (tmp.Length < 25) {
-						tmp += " ";
+					while (location.Length < 25) {
+						location += " ";
 					}
 
 					// Format the timestamp so it is the right length
@@ -194,23 +194,23 @@ namespace TrackingHelper.UPS.Tracking {
 					// that matches the last one successfully added, insert blank spaces
 					// instead of the location ID. Otherwise, verify that the activity's
 					// Status description is not "BILLING INFORMATION RECEIVED".
-					if (tmp.Equals(tracking)) {
+					if (location.Equals(lastLocation)) {
 						sbBottom.Append("                                  \t" + date +
 							"\t" + FormatLongDescr(
 							ToMixedCase(item.Status.MyStatusType.Description)) + "\r\n");
 					} else if (item.Status.MyStatusType.Description.IndexOf(
 						"BILLING INFORMATION RECEIVED") != -1) {
 						// Billing rows get a fixed short text and a blank location, and they leave
-						// tracking unchanged, so the next row is still compared against the last
+						// lastLocation unchanged, so the next row is still compared against the last
 						// real stop.
 						sbBottom.Append("                                  \t" + date +"\tBill info received\r\n");
 					} else {
-						sbBottom.Append(tmp + "\t" + date + "\t" +
+						sbBottom.Append(location + "\t" + date + "\t" +
 							FormatLongDescr(ToMixedCase(item.Status.MyStatusType.Description)) + "\r\n");
 
 						// Only a location that was actually printed becomes the new comparison
 						// value.
-						tracking = tmp;
+						lastLocation = location;
 					}
 
 					// Check to see if this shipment has been delivered. If so,
@@ -221,7 +221,7 @@ namespace TrackingHelper.UPS.Tracking {
 						// padded date and location.
 						status = "Status: DELIVERED";
 						delOn += date;
-						delBy += tmp;
+						delBy += location;
 					}
 				}
 
@@ -261,11 +261,11 @@ namespace TrackingHelper.UPS.Tracking {
 			} catch (Exception) {
 				// Any failure while reading the reply, such as a missing package, location or
 				// service, returns the same guidance text as a missing shipment.
-				return "An error occurred while gathering the tracking information from " +
+				return "An error occurred while gathering the lastLocation information from " +
 					"http://ups.com. There are a few possible causes:\r\n\r\n- If the " +
-					"tracking number was just generated, it may not be available in " +
+					"lastLocation number was just generated, it may not be available in " +
 					"the UPS system yet. Please try again later.\r\n\r\n" +
-					"- The tracking number is no longer valid. Tracking data is periodically" +
+					"- The lastLocation number is no longer valid. Tracking data is periodically" +
 					" purged.\r\n\r\n- There is a problem with the UPS system or there is " +
 					"a problem communicating with the UPS system.\r\n\r\n" +
 					"You can check the UPS site directly by right-clicking the item and " +
@@ -274,7 +274,7 @@ namespace TrackingHelper.UPS.Tracking {
 		}
 
 		/// <summary>
-		/// Returns a query string that can be used to pass tracking information
+		/// Returns a query string that can be used to pass lastLocation information
 		/// to the GroundDesk display URL.
 		/// </summary>
 		/// <returns></returns>
@@ -342,8 +342,8 @@ namespace TrackingHelper.UPS.Tracking {
 					ground = true;
 				}
 
-				string tracking = "";
-				string tmp = "";
+				string lastLocation = "";
+				string location = "";
 				string date = "";
 				foreach (PackageActivity item in act) {
 
@@ -355,7 +355,7 @@ namespace TrackingHelper.UPS.Tracking {
 					}
 
 					// Build the location ID
-					tmp = (item.Location.MyAddress.City != null
+					location = (item.Location.MyAddress.City != null
 						? item.Location.MyAddress.City.Replace("-", " ") + ", "
 						: "") +
 						(item.Location.MyAddress.StateProvinceCode != null
@@ -370,8 +370,8 @@ namespace TrackingHelper.UPS.Tracking {
 					// spaces. For example, WINSTON-SALEM, NC, 27101, US gives "WINSTON SALEM, NC,
 					// 27101, US". Empty city and state strings with country US leave ", , US",
 					// which counts as no location.
-					if (tmp.Equals(", , US")) {
-						tmp = "";
+					if (location.Equals(", , US")) {
+						location = "";
 					}
 
 					// Format the timestamp
@@ -381,18 +381,18 @@ namespace TrackingHelper.UPS.Tracking {
 					// Only add entries with a location ID that differs from the last one
 					// successfully added and whose Status description is not billing
 					// information.
-					if (!tmp.Equals(tracking) &&
+					if (!location.Equals(lastLocation) &&
 						item.Status.MyStatusType.Description.IndexOf("BILLING INFO") == -1 &&
-						tmp.Length > 0) {
+						location.Length > 0) {
 						// Each kept stop adds a numbered pair: l holds the encoded location, and d
 						// holds the date and the mixed-case description joined by ": ", encoded.
 						// Entries with an empty location, or the same location as the last kept
 						// stop, are skipped.
 						ctr = ctr + 1;
-						sbURL.Append("&l" + ctr + "=" + HttpUtility.UrlEncode(tmp) + "&d" +
+						sbURL.Append("&l" + ctr + "=" + HttpUtility.UrlEncode(location) + "&d" +
 							ctr + "=" + HttpUtility.UrlEncode(date + ": " +
 							ToMixedCase(item.Status.MyStatusType.Description)));
-						tracking = tmp;
+						lastLocation = location;
 					}
 
 					// Check to see if this shipment has been delivered. If so,
